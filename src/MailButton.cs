@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MailButton : MonoBehaviour
+{
+    public void Mail()
+    {
+        BE.BEUtil.instance.SoundPlay(0);
+        BE.SceneSlotGame.instance.ShareByMail();
+    }
+}
