@@ -109,7 +109,9 @@ public class AsteroidGenerator : MonoBehaviour {
 	}
 
 	public void HideMeteorite(){
-		
+		if (currentMeteorite != null && currentMeteorite.state != MeteoriteState.HIDE) {
+			currentMeteorite.Hide ();
+		}
 	}
 
 	public void VanishMeteorite(){

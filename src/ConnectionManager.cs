@@ -203,6 +203,13 @@ public class ConnectionManager : MonoBehaviour {
 	}
 
 	public void MeteoriteDamage(int subtype, int damage){
+		GameProperties.instance.meteoriteHP -= damage;
+		if (GameProperties.instance.meteoriteHP > 0) {
+			SceneSlotGame.instance.UpdateMeteorite ();
+		} else {
+			SceneSlotGame.instance.MeteoriteDestroyed ();
+			Pay (GameProperties.instance.meteoritePrize);
+		}
 	}
 
 	public void MeteoriteDamageCallback(JSONObject data){

@@ -32,7 +32,7 @@ public class Meteorite : MonoBehaviour
     public void Restore()
     {
         this.RestoreHPBar();
-        this.state = MeteoriteState.FLYING;
+        this.state = MeteoriteState.IDLE;
     }
 
     /// <summary>
@@ -73,6 +73,7 @@ public class Meteorite : MonoBehaviour
     /// </summary>
     public void ShowUpFinish()
     {
+        this.state = MeteoriteState.IDLE;
         FindObjectOfType<AsteroidGenerator>().ShowMeteoriteHPBar();
     }
 

@@ -157,7 +157,12 @@ public class PopupsManager : MonoBehaviour
     /// </summary>
     public void ShowMessage(JSONObject data)
     {
-        // The data is kept so that NextPageMessage can show the following page.
+        // The data is kept so that NextPageMessage can show the following page; a new message
+        // starts at its first page.
+        if (data != storedData)
+        {
+            this.selectedPage = 0;
+        }
         storedData = data;
         this.titleMessageDialog.text = data["messages"][selectedPage]["title"].str;
         this.bodyMessageDialog.text = data["messages"][selectedPage]["message"].str;
@@ -170,7 +175,6 @@ public class PopupsManager : MonoBehaviour
 
     public void NextPageMessage()
     {
-        // selectedPage is never reset here, so a later ShowMessage continues from the same page.
         this.selectedPage++;
         ShowMessage(storedData);
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PrizeAsteroid : MonoBehaviour
 {
-    public AsteroidState state;
+    public PrizeAsteroidState state;
     protected ParticleSystem smallExplosion;
     protected ParticleSystem bigExplosion;
     protected ParticleSystem coinExplosion;
@@ -27,13 +27,13 @@ public class PrizeAsteroid : MonoBehaviour
     public void Evade()
     {
         this.animator.SetBool("Evade", true);
-        this.state = AsteroidState.EVADING;
+        this.state = PrizeAsteroidState.EVADING;
     }
 
     public void ShowUp()
     {
         this.animator.SetBool("ShowUp", true);
-        this.state = AsteroidState.FLYING;
+        this.state = PrizeAsteroidState.FLYING;
     }
 
     public void DestroyAsteroid()
@@ -56,7 +56,7 @@ public class PrizeAsteroid : MonoBehaviour
     public void BigExplosion()
     {
         GetComponent<AudioSource>().Play();
-        this.state = AsteroidState.DESTROYED;
+        this.state = PrizeAsteroidState.DESTROYED;
         Destroy(GetComponent<SpriteRenderer>(), 1f);
         Destroy(this.broken.gameObject, 1f);
         this.coinExplosion.Play();
@@ -66,6 +66,7 @@ public class PrizeAsteroid : MonoBehaviour
 
     public void ShowUpFinish()
     {
+        this.state = PrizeAsteroidState.IDLE;
         FindObjectOfType<AsteroidGenerator>().ShowAsteroidHP();
     }
 }

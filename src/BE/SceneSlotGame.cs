@@ -56,6 +56,8 @@ namespace BE{
 			btnLogin = FindObjectOfType<LoginButtonManager>();
 			ranking = FindObjectOfType<RankingManager>();
 			frenzyMode = GetComponent<FrenzyMode>();
+			scriptReferralLink = FindObjectOfType<GenerateReferralLink>();
+			FB.Init(InitCallback, OnHideUnity);
 			// Needs a child named "Spinning" with an AudioSource; if either is missing this throws
 			// during Awake.
 			spinningSound = transform.FindChild("Spinning").GetComponent<AudioSource>();
@@ -63,6 +65,7 @@ namespace BE{
 
         void Start(){
 			UpdateUI();
+			btnLogin.Init();
 			btnDouble.gameObject.SetActive(false);
 			btnClaim.gameObject.SetActive(false);
 			btnMissiles.gameObject.SetActive(false);
@@ -77,6 +80,12 @@ namespace BE{
 		void Update(){
 			if(Input.GetKeyDown(KeyCode.Escape)){
 				PopupsManager.instance.Escape();
+			}
+			if(GameProperties.instance.meteoriteState){
+				GameProperties.instance.meteoriteTime -= Time.deltaTime;
+				if(GameProperties.instance.meteoriteTime <= 0){
+					VanishMeteorite();
+				}
 			}
 		}		
 
@@ -191,6 +200,7 @@ namespace BE{
 			// The message is built after ClaimAmount, so it shows whatever winPrize.amount holds
 			// at that point.
 			bigWinAmountMessage.text = "YOU HAVE WIN <color=cyan>" + slot.winPrize.amount.ToString("#,##0") + " POINTS</color>";
+			bigWinTexts.SetActive(true);
 		}
 			
 		public void UpdateUI(){
@@ -215,7 +225,22 @@ namespace BE{
             effect.Play();
             if (slot.winPrize.amount != 0)
             {
+				animationManager.InstancePrizeAsteroid();
+				normalAsteroidTitle.enabled = true;
+				normalAsteroidSubTitle.enabled = true;
+				ShowNormalGameButtons();
             }
+			if(GameProperties.instance.meteoriteState){
+				if(ChancesTable.instance.Draw("Missile Event")["id"].n == 1){
+					ShowMissileButtons();
+				}
+			}else if(ChancesTable.instance.Draw("Meteorite Event")["id"].n == 1){
+				if(GameProperties.instance.userEmail == string.Empty){
+					PopupsManager.instance.ShowPopupLogin(gameObject, "LoginForMeteorite");
+				}else{
+					ConnectionManager.instance.SendMeteoriteLevel();
+				}
+			}
 		}
 
 		protected void ShowNormalGameButtons(){
@@ -226,9 +251,31 @@ namespace BE{
 			btnSpin.gameReady = true;
 		}
 
-		public void PrepareMeteorite(){}
+		/// <summary>
+		/// Draws the meteorite's HP and prize; it hides at once while a prize asteroid is fought.
+		/// </summary>
+		public void PrepareMeteorite(){
+			JSONObject meteorite = ChancesTable.instance.Draw("Meteorite");
+			GameProperties.instance.meteoriteState = true;
+			GameProperties.instance.meteoriteHP = (int)meteorite["e"].n;
+			GameProperties.instance.maxMeteoriteHP = GameProperties.instance.meteoriteHP;
+			GameProperties.instance.meteoritePrize = (int)meteorite["r"].n;
+			GameProperties.instance.meteoriteTime = 600;
+			animationManager.InstancePrizeMeteorite();
+			if(btnClaim.gameObject.activeSelf){
+				animationManager.HideMeteorite();
+			}else{
+				meteoriteTitle.enabled = true;
+				meteoriteSubTitle.enabled = true;
+			}
+			BEUtil.instance.PlayEventMusic();
+		}
 
-		public void RestoreMeteorite(){ }
+		public void RestoreMeteorite(){
+			meteoriteTitle.enabled = true;
+			meteoriteSubTitle.enabled = true;
+			animationManager.RestoreMeteorite();
+		}
 
 		protected void ShowMissileButtons(){
 			commonButtons.SetActive(false);
@@ -244,6 +291,8 @@ namespace BE{
 		}
 
 		public void OnMissileImpact(){
+			JSONObject hit = ChancesTable.instance.Draw("Hit");
+			ConnectionManager.instance.MeteoriteDamage((int)hit["id"].n, (int)hit["r"].n);
 		}
 
 		public void UpdateMeteorite(){
@@ -291,9 +340,7 @@ namespace BE{
 			}
 			btnSpin.gameReady = true;
 			if(GameProperties.instance.meteoriteState){
-				meteoriteTitle.enabled = true;
-				meteoriteSubTitle.enabled = true;
-				animationManager.RestoreMeteorite();
+				RestoreMeteorite();
 			}
 			bigWinTexts.SetActive(false);
 		}
@@ -301,9 +348,7 @@ namespace BE{
 		public void PayFiled(){
 			bigWinTexts.SetActive(false);
 			if(GameProperties.instance.meteoriteState){
-				meteoriteTitle.enabled = true;
-				meteoriteSubTitle.enabled = true;
-				animationManager.RestoreMeteorite();
+				RestoreMeteorite();
 			}
 			btnSpin.gameReady = true;
 		}
@@ -318,6 +363,7 @@ namespace BE{
 		}
 
 		public void UpdateRanking(JSONObject data){
+			ranking.SetRanking(data);
 		}
 
 		public void HideRanking(){
@@ -386,8 +432,6 @@ namespace BE{
 
 				// Data represents what will get passed to your clipboard
 				AndroidJavaClass ClipData = new AndroidJavaClass("android.content.ClipData");
-				// scriptReferralLink is never assigned in this class, so it must be set elsewhere
-				// before any share or copy action, or this throws.
 				AndroidJavaObject jo = ClipData.CallStatic<AndroidJavaObject>("newPlainText", "simple text", scriptReferralLink.referralLink); 
 				clipboard.Call("setPrimaryClip", jo);
            	}));
@@ -409,6 +453,7 @@ namespace BE{
 		}
 
 		public void Share(){
+			scriptReferralLink.BuildLink();
 			PopupsManager.instance.ShowShareDialog();
 		}
 
