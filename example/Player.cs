@@ -97,6 +97,6 @@ public static class Player
 
 	static string Plain(string rich)
 	{
-		return Regex.Replace(rich, "<[^>]+>", string.Empty).Replace("\n", " ");
+		return Regex.Replace(Regex.Replace(rich, "<[^>]+>", string.Empty), "\\s+", " ").Trim();
 	}
 }
