@@ -58,6 +58,7 @@ public class MenuTests : GameTest
 		Click("Twitter");
 		Assert.True(Logged("OpenURL: http://twitter.com/intent/tweet?text="));
 		Assert.True(Logged(WWW.EscapeURL(link) + "&lang=es"));
+		Assert.True(Logged("FB.ActivateApp"));
 		Click("Facebook");
 		Assert.True(Logged("FB.ShareLink: " + new System.Uri(link)));
 		Assert.True(Logged("ShareLink success!"));

@@ -17,11 +17,18 @@ public class MeteoriteTests : GameTest
 	}
 
 	[Fact]
-	public void AMeteoriteComesAfterTheLoginItAsksForAndHidesUntilThePrizeIsClaimed()
+	public void AMeteoriteAsksForTheLoginThenShowsUpAndSettles()
 	{
 		Launch();
 		Wait(3);
-		for (int i = 0; i < 60 && !Screen.Contains("Login/Title"); i++) Spin();
+		for (int i = 0; i < 100; i++)
+		{
+			Spin();
+			if (!Screen.Contains("Login/Title")) continue;
+			Click("Double");
+			if (!Has("Claim")) break;
+			Click("Login/ButtonCancel");
+		}
 		Assert.False(properties.meteoriteState);
 		Run("type Input player@example.com");
 		Click("Login/ButtonOK");
@@ -32,14 +39,11 @@ public class MeteoriteTests : GameTest
 			row => row["e"].n == properties.maxMeteoriteHP && row["r"].n == properties.meteoritePrize);
 		Assert.Equal(600f, properties.meteoriteTime, 1f);
 		Assert.True(BEUtil.instance.eventMusic.isPlaying);
-		Meteorite meteorite = Object.FindObjectOfType<Meteorite>();
-		Assert.Equal(MeteoriteState.HIDE, meteorite.state);
-		Click("Dialog/Button");
-		Wait(1);
-		Click("Claim");
-		Click("Dialog/Button");
-		Assert.Equal(MeteoriteState.IDLE, meteorite.state);
 		Assert.Contains("MeteoriteTitle: YOU FOUND A BIG METEORITE", Screen);
+		Meteorite meteorite = Object.FindObjectOfType<Meteorite>();
+		Assert.Equal(MeteoriteState.FLYING, meteorite.state);
+		Wait(2);
+		Assert.Equal(MeteoriteState.IDLE, meteorite.state);
 		Assert.Contains("[bar] Canvas/MeteoriteHPBar 1.00", Screen);
 	}
 
@@ -74,15 +78,19 @@ public class MeteoriteTests : GameTest
 	}
 
 	[Fact]
-	public void AMeteoriteVanishesWhenItsTenMinutesRunOut()
+	public void AMeteoriteHidesWhileAPrizeIsFoughtAndVanishesWhenItsTenMinutesRunOut()
 	{
 		Launch("player@example.com", seed: 5);
 		Wait(3);
 		SpinUntilTheMeteoriteComes();
+		Meteorite meteorite = Object.FindObjectOfType<Meteorite>();
+		Assert.Equal(MeteoriteState.HIDE, meteorite.state);
+		Assert.DoesNotContain("MeteoriteTitle", Screen);
 		Click("Claim");
 		Click("Dialog/Button");
-		Meteorite meteorite = Object.FindObjectOfType<Meteorite>();
 		Assert.Equal(MeteoriteState.IDLE, meteorite.state);
+		Assert.Contains("MeteoriteTitle: YOU FOUND A BIG METEORITE", Screen);
+		Assert.Contains("[bar] Canvas/MeteoriteHPBar 1.00", Screen);
 		Wait(590);
 		Assert.True(properties.meteoriteState);
 		Wait(15);
