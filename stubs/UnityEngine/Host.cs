@@ -61,7 +61,7 @@ namespace UnityEngine
 		{
 			loaded = true;
 			foreach (GameObject go in objects.ToArray()) Wake(go);
-			StartAll();
+			StartAll(Behaviours());
 		}
 
 		public static void Step()
@@ -69,8 +69,9 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			StartAll();
-			foreach (MonoBehaviour b in Behaviours())
+			MonoBehaviour[] behaviours = Behaviours();
+			StartAll(behaviours);
+			foreach (MonoBehaviour b in behaviours)
 			{
 				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "Update", null);
 			}
@@ -105,11 +106,11 @@ namespace UnityEngine
 			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToArray();
 		}
 
-		static void StartAll()
+		static void StartAll(MonoBehaviour[] behaviours)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 			{
-				if (!b.started && b.enabled && !b.destroyed)
+				if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Call(b, "Start", null);
