@@ -8,8 +8,7 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		Dictionary<string, KeyValuePair<float, string>> events = new Dictionary<string, KeyValuePair<float, string>>();
+		readonly Dictionary<string, KeyValuePair<float, string>> events = new Dictionary<string, KeyValuePair<float, string>>();
 		int clip;
 
 		/// <summary>For the scene: setting the parameter plays a clip that sends the method when it ends,
@@ -19,11 +18,8 @@ namespace UnityEngine
 			events[parameter] = new KeyValuePair<float, string>(delay, method);
 		}
 
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
-
 		public void SetBool(string name, bool value)
 		{
-			bools[name] = value;
 			if (value) Play(name);
 		}
 
@@ -34,14 +30,6 @@ namespace UnityEngine
 			if (!events.TryGetValue(parameter, out KeyValuePair<float, string> e)) return;
 			int playing = ++clip;
 			Host.Schedule(e.Key, this, () => { if (clip == playing) SendMessage(e.Value); });
-		}
-
-		internal override Object Copy()
-		{
-			Animator copy = (Animator)base.Copy();
-			copy.bools = new Dictionary<string, bool>(bools);
-			copy.events = new Dictionary<string, KeyValuePair<float, string>>(events);
-			return copy;
 		}
 	}
 
