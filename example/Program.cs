@@ -1,10 +1,13 @@
 // The host program: starts the game-server stand-in on 127.0.0.1, launches the game and reads the
 // player's commands from standard input. Options: --port N (8765), --claims N (claims a device
 // has per period, 5), --period SECONDS (600), --prefs FILE (PlayerPrefs.txt), --seed N,
+// --messages FILE (a JSON array of {"title","message"} the server sends with each user check),
 // --no-server, --stats (puts Estadisticas into the scene).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 
 public static class Program
@@ -23,6 +26,7 @@ public static class Program
 		if (!options.ContainsKey("no-server"))
 		{
 			server = new GameServer(int.Parse(port), int.Parse(Option("claims", "5")), double.Parse(Option("period", "600"), CultureInfo.InvariantCulture));
+			if (options.ContainsKey("messages")) server.messages = JsonSerializer.Deserialize<List<Dictionary<string, string>>>(File.ReadAllText(options["messages"]));
 			server.Start();
 		}
 		if (options.ContainsKey("seed")) UnityEngine.Random.InitState(int.Parse(options["seed"]));

@@ -32,6 +32,13 @@ public class APIRequest : MonoBehaviour {
 		StartCoroutine(Request("pay", form, listener, method));
 	}
 
+	public void CheckUser(GameObject listener, string method){
+		WWWForm form = new WWWForm();
+		form.AddField("device_id", GameProperties.instance.deviceID);
+		form.AddField("email", GameProperties.instance.userEmail);
+		StartCoroutine(Request("user", form, listener, method));
+	}
+
 	public void GetRanking(GameObject listener, string method){
 		WWWForm form = new WWWForm();
 		form.AddField("email", GameProperties.instance.userEmail);

@@ -73,11 +73,36 @@ public class ConnectionManager : MonoBehaviour {
 	}
 
 
+	/// <summary>
+	/// The device's claims, unlock time and referral code come back with the server's messages; the
+	/// claim icons and the slot follow the claims left, as after a payment.
+	/// </summary>
 	public void CheckUserCallback(JSONObject data){
+		Debug.Log ("User Callback Data: " + data);
+		if (data == null || data ["success"] == null) {
+			PopupsManager.instance.ShowPopup (PopupsManager.State.RECONNECT, "ERROR", "SERVER TIME OUT", true, "Reconnect", instance.gameObject, "Reconnect", false);
+			return;
+		}
+		GameProperties.instance.claims = int.Parse (data ["tickets_remaining_device"].ToString ());
+		GameProperties.instance.timeUntilUnlock = int.Parse (data ["time_remaining_device"].ToString ());
+		GameProperties.instance.referalCode = data ["referral_code"].str;
+		GameObject[] icons = SceneSlotGame.instance.claims;
+		for (int i = 0; i < icons.Length; i++) {
+			icons [i].SetActive (i < GameProperties.instance.claims);
+		}
+		if (GameProperties.instance.claims == 0) {
+			PopupsManager.instance.ShowPopup (PopupsManager.State.EXIT, "SLOT CLOSED", string.Empty, true, "Exit", instance.gameObject, "QuitGame",true, GameProperties.instance.timeUntilUnlock);
+		} else {
+			PopupsManager.instance.HidePopup ();
+		}
+		if (data ["messages"] != null) {
+			PopupsManager.instance.ShowMessage (data);
+		}
 	}
 
 
 	public void CheckUser(){
+		APIRequest.instance.CheckUser (gameObject, "CheckUserCallback");
 	}
 
 	public void CheckTableCallback(JSONObject data){

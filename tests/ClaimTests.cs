@@ -38,7 +38,8 @@ public class ClaimTests : GameTest
 		Assert.Contains("Dialog/Info: COME BACK LATER AND WIN MORE PRIZES 10:00", Screen);
 		Assert.DoesNotContain("ClaimIcon", Screen);
 		Wait(601);
-		Assert.Contains("Dialog/Info: Connecting To server", Screen);
+		Assert.Contains("Dialog/Header/Title: SLOT CLOSED", Screen);
+		Assert.Contains("Dialog/Info: COME BACK LATER AND WIN MORE PRIZES 09:5", Screen);
 		Assert.Equal(2, Host.log.FindAll(line => line.StartsWith("Version Checked")).Count);
 		Spin();
 		Click("Claim");
@@ -47,7 +48,7 @@ public class ClaimTests : GameTest
 	}
 
 	[Fact]
-	public void AClaimTheServerDoesNotAnswerTimesOut()
+	public void WithoutTheServerAClaimTimesOutUntilReconnectFindsItBack()
 	{
 		Launch("player@example.com", serverUp: false);
 		Wait(3);
@@ -56,6 +57,15 @@ public class ClaimTests : GameTest
 		Assert.Contains("Dialog/Info: SERVER TIME OUT", Screen);
 		Assert.Contains("Dialog/Button: Reconnect", Screen);
 		Assert.DoesNotContain("BigWinAmount", Screen);
+		Click("Dialog/Button");
+		Wait(0.1f);
+		Assert.Contains("Dialog/Info: SERVER TIME OUT", Screen);
+		server = new GameServer(port, 2, 600);
+		server.Start();
+		Click("Dialog/Button");
+		Wait(0.1f);
+		Assert.DoesNotContain("Dialog/", Screen);
+		Assert.Contains("ClaimIcon1\n", Screen);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -16,17 +17,19 @@ public abstract class GameTest : IDisposable
 	protected readonly string prefs = Path.GetTempFileName();
 	protected GameServer server;
 	protected string url;
+	protected int port;
 
-	protected void Launch(string email = null, int seed = 1, int claims = 5, bool serverUp = true, bool statistics = false, string savedPrefs = "")
+	protected void Launch(string email = null, int seed = 1, int claims = 5, bool serverUp = true, bool statistics = false, string savedPrefs = "", double period = 600, List<Dictionary<string, string>> messages = null)
 	{
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		port = ((IPEndPoint)free.LocalEndpoint).Port;
 		free.Stop();
 		url = "http://127.0.0.1:" + port + "/";
 		if (serverUp)
 		{
-			server = new GameServer(port, claims, 600);
+			server = new GameServer(port, claims, period);
+			if (messages != null) server.messages = messages;
 			server.Start();
 		}
 		File.WriteAllText(prefs, (email == null ? "" : "user_email=" + email + "\n") + savedPrefs);
@@ -66,5 +69,6 @@ public abstract class GameTest : IDisposable
 	{
 		if (server != null) server.Dispose();
 		File.Delete(prefs);
+		Assert.DoesNotContain(Host.log, line => line.Contains("Exception: "));
 	}
 }

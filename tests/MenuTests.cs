@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,7 @@ public class MenuTests : GameTest
 		Assert.Contains("[button] Canvas/RankingButton", Screen);
 		Relaunch();
 		Assert.Contains("LoginButton: player@example.com", Screen);
+		Wait(3);
 		Click("LoginButton");
 		Click("Login/ButtonCancel");
 		Assert.DoesNotContain("Login/", Screen);
@@ -52,6 +55,7 @@ public class MenuTests : GameTest
 		Click("ShareButton");
 		string link = Object.FindObjectOfType<GenerateReferralLink>().referralLink;
 		Assert.StartsWith("http://", link);
+		Assert.Matches("af_sub1=[0-9a-f]{8}&", link);
 		Click("Mail");
 		Assert.True(Logged("OpenURL: mailto:?subject=Let%27s%20get%20some"));
 		Assert.True(Logged(WWW.EscapeURL(link).Replace("+", "%20")));
@@ -101,12 +105,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void MessagesPageThroughAndANewOneStartsAtItsFirstPage()
+	public void TheServersMessagesPageThroughAndTheNextUserCheckStartsAtTheFirstPage()
 	{
-		Launch();
+		List<Dictionary<string, string>> news = new List<Dictionary<string, string>> {
+			new Dictionary<string, string> { { "title", "NEWS 1" }, { "message", "first" } },
+			new Dictionary<string, string> { { "title", "NEWS 2" }, { "message", "second" } } };
+		Launch("player@example.com", claims: 1, period: 1, messages: news);
 		Wait(3);
-		string pages = "{\"messages\":[{\"title\":\"NEWS 1\",\"message\":\"first\"},{\"title\":\"NEWS 2\",\"message\":\"second\"}]}";
-		PopupsManager.instance.ShowMessage(new JSONObject(pages));
 		Assert.Contains("Message/Background/Header/Title: NEWS 1", Screen);
 		Assert.Contains("TextContent: first", Screen);
 		Assert.False(Has("ButtonOk"));
@@ -115,7 +120,14 @@ public class MenuTests : GameTest
 		Assert.False(Has("ButtonNext"));
 		Click("ButtonOk");
 		Assert.DoesNotContain("Message/", Screen);
-		PopupsManager.instance.ShowMessage(new JSONObject(pages.Replace("NEWS", "LATER")));
-		Assert.Contains("Title: LATER 1", Screen);
+		Spin();
+		Click("Claim");
+		Click("Dialog/Button");
+		Assert.Contains("SLOT CLOSED", Screen);
+		Thread.Sleep(1000);
+		Wait(2);
+		Assert.Contains("Title: NEWS 1", Screen);
+		Assert.DoesNotContain("Dialog/", Screen);
+		Assert.Contains("ClaimIcon0\n", Screen);
 	}
 }

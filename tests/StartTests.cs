@@ -5,9 +5,9 @@ using Xunit;
 public class StartTests : GameTest
 {
 	[Fact]
-	public void LoadingFillsTheBarHidesTheSplashAndShowsNoLogin()
+	public void LoadingFillsTheBarHidesTheSplashAndShowsNoLoginAndTheDevicesClaims()
 	{
-		Launch();
+		Launch(claims: 3);
 		Assert.Equal(1f, Player.Find<LoadingBar>("SplashScreen/LoadingBar/BarFiller").targetPosition);
 		Assert.True(Logged("RandomValueSpec Callback: [{\"success\":1"));
 		Wait(1.9f);
@@ -20,6 +20,7 @@ public class StartTests : GameTest
 		Assert.Contains("[button] Canvas/LoginButton: LOGIN / Enter your email to get paid", Screen);
 		Assert.Contains("[button, off] Canvas/RankingButton", Screen);
 		Assert.Contains("[button] Canvas/CommonButtons/Spin", Screen);
+		Assert.Contains("ClaimIcon2\n", Screen);
 	}
 
 	[Fact]

@@ -1,6 +1,8 @@
 // Stand-in for the Unity player: the host API that the example and the tests use to load a scene
 // (Awake, then Start), step frames on a simulated clock, press a key and click a button. It also
-// keeps the game clock's timers (Invoke, Destroy with a delay) and the running coroutines.
+// keeps the game clock's timers (Invoke, Destroy with a delay) and the running coroutines. As the
+// Unity player does, an exception that a script throws in a call the player makes is logged and
+// play goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,7 +75,7 @@ namespace UnityEngine
 			StartAll(behaviours);
 			foreach (MonoBehaviour b in behaviours)
 			{
-				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "Update", null);
+				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Play(() => Call(b, "Update", null));
 			}
 			RunTimers();
 			RunRoutines();
@@ -96,7 +98,7 @@ namespace UnityEngine
 		public static bool Click(Button button)
 		{
 			if (button == null || !button.gameObject.activeInHierarchy || !button.enabled || !button.interactable) return false;
-			button.onClick.Invoke();
+			Play(button.onClick.Invoke);
 			Step();
 			return true;
 		}
@@ -113,7 +115,7 @@ namespace UnityEngine
 				if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
-					Call(b, "Start", null);
+					Play(() => Call(b, "Start", null));
 				}
 			}
 		}
@@ -126,7 +128,7 @@ namespace UnityEngine
 				if (!b.awoken && !b.destroyed)
 				{
 					b.awoken = true;
-					Call(b, "Awake", null);
+					Play(() => Call(b, "Awake", null));
 				}
 			}
 			foreach (Transform child in go.transform.children.ToArray()) Wake(child.gameObject);
@@ -158,6 +160,21 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>Makes a call into a script; an exception is logged with its type, message and stack. False when it threw.</summary>
+		static bool Play(Action call)
+		{
+			try
+			{
+				call();
+				return true;
+			}
+			catch (Exception e)
+			{
+				Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+				return false;
+			}
+		}
+
 		internal static void Schedule(float delay, Object owner, Action action, string method = null, float repeat = 0)
 		{
 			timers.Add(new Timer { at = Time.time + delay, owner = owner, action = action, method = method, repeat = repeat });
@@ -184,7 +201,7 @@ namespace UnityEngine
 					next.at += next.repeat;
 					timers.Add(next);
 				}
-				next.action();
+				Play(next.action);
 			}
 		}
 
@@ -196,7 +213,8 @@ namespace UnityEngine
 
 		static bool Advance(Routine r)
 		{
-			if (!r.steps.MoveNext()) return false;
+			bool more = false;
+			if (!Play(() => more = r.steps.MoveNext()) || !more) return false;
 			object current = r.steps.Current;
 			r.frame = frame + 1;
 			r.until = current is WaitForSeconds w ? Time.time + w.seconds : 0;
