@@ -90,11 +90,7 @@ public class ConnectionManager : MonoBehaviour {
 		for (int i = 0; i < icons.Length; i++) {
 			icons [i].SetActive (i < GameProperties.instance.claims);
 		}
-		if (GameProperties.instance.claims == 0) {
-			PopupsManager.instance.ShowPopup (PopupsManager.State.EXIT, "SLOT CLOSED", string.Empty, true, "Exit", instance.gameObject, "QuitGame",true, GameProperties.instance.timeUntilUnlock);
-		} else {
-			PopupsManager.instance.HidePopup ();
-		}
+		CloseSlotOrHidePopup ();
 		if (data ["messages"] != null) {
 			PopupsManager.instance.ShowMessage (data);
 		}
@@ -194,13 +190,20 @@ public class ConnectionManager : MonoBehaviour {
 	/// </summary>
 	public void PaymentFinished(){
 		SceneSlotGame.instance.PayFinished ();
+		CloseSlotOrHidePopup ();
+		if (advertising != null) {
+			advertising.ShowInterstitial ();
+		}
+	}
+
+	/// <summary>
+	/// With no claims left the slot closes and shows the unlock countdown; else the popup closes.
+	/// </summary>
+	void CloseSlotOrHidePopup(){
 		if (GameProperties.instance.claims == 0) {
 			PopupsManager.instance.ShowPopup (PopupsManager.State.EXIT, "SLOT CLOSED", string.Empty, true, "Exit", instance.gameObject, "QuitGame",true, GameProperties.instance.timeUntilUnlock);
 		} else {
 			PopupsManager.instance.HidePopup ();
-		}
-		if (advertising != null) {
-			advertising.ShowInterstitial ();
 		}
 	}
 
