@@ -117,13 +117,15 @@ public class Advertising : MonoBehaviour
     }
     public void ShowBanner()
     {
-        // Each call builds, loads and shows a new bottom SmartBanner.
+        // Each call builds, loads and shows a new bottom SmartBanner in place of the one before.
         InitShowAdmobBanner();
     }
     //---------LO DE ADMOB--------------
     void InitShowAdmobBanner()
     {
         string adUnitId = bannerUnitIdAdmobAndroid;
+        if (bannerView != null)
+            bannerView.Destroy();
         bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.AdLoaded += this.HandleAdLoaded;
         bannerView.AdFailedToLoad += this.HandleAdFailedToLoad;
@@ -137,8 +139,8 @@ public class Advertising : MonoBehaviour
     void InitAdmobInterstitial()
     {
         string adUnitId = interstitialUnitIdAdmobAndroid;
-        // A fresh InterstitialAd is created here at Start and again after every close. This is how
-        // a shown interstitial is replaced with a new load.
+        // A fresh InterstitialAd is created here at Start and again after every close, the closed
+        // one destroyed. This is how a shown interstitial is replaced with a new load.
         interstitial = new InterstitialAd(adUnitId);
         interstitial.AdLoaded += this.HandleInterstitialLoaded;
         interstitial.AdFailedToLoad += this.HandleInterstitialFailedToLoad;
@@ -258,8 +260,8 @@ public class Advertising : MonoBehaviour
         bannerListo = true;
     }
     public void HandleAdFailedToLoad(object sender, AdFailedToLoadEventArgs args) {
-        // A failed banner load is answered by building and requesting a new banner.
-        InitShowAdmobBanner();
+        // A failed banner load is answered a minute later by building and requesting a new banner.
+        Invoke("InitShowAdmobBanner", 60f);
     }
     public void HandleAdOpened(object sender, EventArgs args)
     {
@@ -294,6 +296,7 @@ public class Advertising : MonoBehaviour
         // Cleared before reloading, so the rotation does not count the used ad as ready until
         // HandleInterstitialLoaded fires again.
         interstitialAdmobListo = false;
+        interstitial.Destroy();
         InitAdmobInterstitial();
         
     }

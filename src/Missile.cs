@@ -26,8 +26,8 @@ public class Missile : MonoBehaviour
         {
             Instantiate(this.explosionPrefab, transform.position, Quaternion.identity);
             BE.SceneSlotGame.instance.OnMissileImpact();
-            // The sound plays on an object destroyed in the same frame.
-            GetComponent<AudioSource>().Play();
+            // The sound plays apart from the missile, which is destroyed in the same frame.
+            AudioSource.PlayClipAtPoint(GetComponent<AudioSource>().clip, transform.position);
             Destroy(gameObject);
         }
     }

@@ -22,6 +22,7 @@ public class SlotShineEffect : MonoBehaviour
             this.shines[i].enabled = true;
         }
 
+        CancelInvoke("Stop");
         Invoke("Stop", 5f);
     }
 

@@ -1,7 +1,8 @@
 // Stand-ins for the ad services, not rebuilt: GoogleMobileAds.Api (AdMob banner and interstitial)
-// and Supersonic (rewarded video and offerwall). Every load succeeds: an AdMob ad is loaded one
-// second of game time after LoadAd; Supersonic is available as soon as it is initialised. Show
-// prints what is shown and raises opened, then closed. Nothing is drawn.
+// and Supersonic (rewarded video and offerwall). Every load succeeds unless a test takes the device
+// offline: an AdMob ad is loaded, or fails, one second of game time after LoadAd, unless it was
+// destroyed first; Supersonic is available as soon as it is initialised. Show prints what is shown
+// and raises opened, then closed; destroying a banner prints its removal. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,8 +39,10 @@ namespace GoogleMobileAds.Api
 	public class AdView
 	{
 		public const float LoadSeconds = 1f;
+		/// <summary>For a test: the device has no network, so every load fails.</summary>
+		public static bool offline;
 		protected readonly string adUnitId;
-		protected bool loaded;
+		protected bool loaded, destroyed;
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
@@ -49,10 +52,18 @@ namespace GoogleMobileAds.Api
 		{
 			Host.Schedule(LoadSeconds, null, () =>
 			{
+				if (destroyed) return;
+				if (offline)
+				{
+					if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+					return;
+				}
 				loaded = true;
 				if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
 			});
 		}
+
+		public virtual void Destroy() { destroyed = true; }
 
 		protected void Shown(string what)
 		{
@@ -66,6 +77,12 @@ namespace GoogleMobileAds.Api
 	{
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) : base(adUnitId) { }
 		public void Show() { Debug.Log("[AdMob] banner at the bottom: " + adUnitId); }
+
+		public override void Destroy()
+		{
+			base.Destroy();
+			Debug.Log("[AdMob] banner removed: " + adUnitId);
+		}
 	}
 
 	public class InterstitialAd : AdView

@@ -28,6 +28,22 @@ public class AdsAndStatisticsTests : GameTest
 	}
 
 	[Fact]
+	public void AFailedBannerIsRequestedAgainAMinuteLaterInPlaceOfTheOneBefore()
+	{
+		Launch();
+		AdView.offline = true;
+		Wait(3.5f);
+		Assert.Single(Host.log, line => line.StartsWith("[AdMob] banner at the bottom"));
+		Wait(60);
+		Assert.Equal(2, Host.log.Count(line => line.StartsWith("[AdMob] banner at the bottom")));
+		Assert.Single(Host.log, line => line.StartsWith("[AdMob] banner removed"));
+		AdView.offline = false;
+		Wait(61);
+		Assert.True(Advertising.instance.bannerListo);
+		Assert.Equal(2, Host.log.Count(line => line.StartsWith("[AdMob] banner at the bottom")));
+	}
+
+	[Fact]
 	public void TheOfferwallButtonOpensTheOfferwallAndCreditsAreKept()
 	{
 		Launch();

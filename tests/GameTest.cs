@@ -68,6 +68,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		if (server != null) server.Dispose();
+		GoogleMobileAds.Api.AdView.offline = false;
 		File.Delete(prefs);
 		Assert.DoesNotContain(Host.log, line => line.Contains("Exception: "));
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's components that only hold state or take calls: Animator (with
 // animation events the scene may give it), AudioSource, ParticleSystem, SpriteRenderer,
-// LineRenderer, Material, RectTransform, and the asset types Sprite, Texture2D and GUISkin.
+// LineRenderer, Material, RectTransform, and the asset types AudioClip, Sprite, Texture2D and GUISkin.
 // Nothing is drawn or heard.
 using System.Collections.Generic;
 
@@ -37,9 +37,11 @@ namespace UnityEngine
 	{
 		public bool loop;
 		public float volume = 1f;
+		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
 	public class ParticleSystem : Component
@@ -47,6 +49,8 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 	}
+
+	public class AudioClip : Object { }
 
 	public class Sprite : Object { }
 
