@@ -34,7 +34,7 @@ public class GameProperties
         _instance = this;
         this.userEmail = PlayerPrefs.GetString("user_email", string.Empty);
         // The device identifier is used only when no device id has been saved.
-        this.deviceID = PlayerPrefs.GetString("device_id", SystemInfo.deviceUniqueIdentifier.ToString());
+        this.deviceID = PlayerPrefs.GetString("device_id", SystemInfo.deviceUniqueIdentifier);
         this.referalCodeFriend = PlayerPrefs.GetString("ref_code_friend", "default_ref_code_friend");
         // New players start with 3 free spins.
         this.freeSpins = PlayerPrefs.GetInt("free_spins", 3);

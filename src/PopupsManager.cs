@@ -79,7 +79,7 @@ public class PopupsManager : MonoBehaviour
     protected void Start()
     {
         // Disabled means the countdown Update does not run; ShowPopup turns it on when asked.
-        base.enabled = false;
+        this.enabled = false;
     }
 
     // Update is called once per frame
@@ -194,7 +194,7 @@ public class PopupsManager : MonoBehaviour
     /// </summary>
     public void HidePopup()
     {
-        if (!base.enabled)
+        if (!this.enabled)
         {
             this.dialog.SetActive(false);
         }

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class RankingButtonManager : MonoBehaviour
 {
-    public RankingButtonManager()
-    {
-    }
-
     public void Start()
     {
         // Checked only at Start, so logging in later does not enable it.
