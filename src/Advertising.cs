@@ -105,10 +105,9 @@ public class Advertising : MonoBehaviour
     }
     void InitSupersonic()
     {
-        string uniqueId = string.Empty;
         // The device identifier is the Supersonic user id for both the offerwall and rewarded
         // video.
-        uniqueId = SystemInfo.deviceUniqueIdentifier;
+        string uniqueId = SystemInfo.deviceUniqueIdentifier;
 
         // start runs before both init calls.
         Supersonic.Agent.start();
@@ -123,10 +122,9 @@ public class Advertising : MonoBehaviour
     //---------LO DE ADMOB--------------
     void InitShowAdmobBanner()
     {
-        string adUnitId = bannerUnitIdAdmobAndroid;
         if (bannerView != null)
             bannerView.Destroy();
-        bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+        bannerView = new BannerView(bannerUnitIdAdmobAndroid, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.AdLoaded += this.HandleAdLoaded;
         bannerView.AdFailedToLoad += this.HandleAdFailedToLoad;
         bannerView.AdOpened += this.HandleAdOpened;
@@ -138,10 +136,9 @@ public class Advertising : MonoBehaviour
     }
     void InitAdmobInterstitial()
     {
-        string adUnitId = interstitialUnitIdAdmobAndroid;
         // A fresh InterstitialAd is created here at Start and again after every close, the closed
         // one destroyed. This is how a shown interstitial is replaced with a new load.
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(interstitialUnitIdAdmobAndroid);
         interstitial.AdLoaded += this.HandleInterstitialLoaded;
         interstitial.AdFailedToLoad += this.HandleInterstitialFailedToLoad;
         interstitial.AdOpened += this.HandleInterstitialOpened;

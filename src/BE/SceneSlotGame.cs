@@ -561,7 +561,7 @@ namespace BE{
 		public bool IsWild (){
 			return 	type == SymbolType.Wild 	|| 
 				type == SymbolType.Wild2X || 
-				type == SymbolType.Wild3X ? true : false;
+				type == SymbolType.Wild3X;
 		}
 		
 		public void SetPrefab(GameObject go) {
