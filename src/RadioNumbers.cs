@@ -3,13 +3,13 @@ using UnityEngine.UI;
 
 public class RadioNumbers : MonoBehaviour
 {
-    protected Text text1;
-    protected Text text2;
+    protected Text letterText;
+    protected Text digitText;
 
     protected void Awake()
     {
-        this.text1 = transform.FindChild("Text_0").GetComponent<Text>();
-        this.text2 = transform.FindChild("Text_1").GetComponent<Text>();
+        this.letterText = transform.FindChild("Text_0").GetComponent<Text>();
+        this.digitText = transform.FindChild("Text_1").GetComponent<Text>();
     }
 
     /// <summary>
@@ -25,8 +25,8 @@ public class RadioNumbers : MonoBehaviour
     protected void ChangeCharacter()
     {
         // 65 is 'A' and 48 is '0', so this gives an uppercase letter followed by a digit.
-        this.text1.text = ((char)(65 + Random.Range(0, 26))).ToString();
-        this.text2.text = ((char)(48 + Random.Range(0, 10))).ToString();
+        this.letterText.text = ((char)(65 + Random.Range(0, 26))).ToString();
+        this.digitText.text = ((char)(48 + Random.Range(0, 10))).ToString();
     }
 
     protected void StopAnimation()
